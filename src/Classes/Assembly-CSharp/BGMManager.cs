@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BGMManager : MonoBehaviour
+{
+    void Start()
+    {
+    
+    }
+    
+    void Update()
+    {
+    
+    }
+}
