@@ -1,14 +1,5 @@
 using UnityEngine;
 
-public enum CHANGE_STATE{
-    NONE,
-    BLACK,
-    WHITE,
-    BLACK_OUT,
-    WHITE_OUT,
-    BLACK_IN,
-    WHITE_IN
-};
 
 public class SceneManager : MonoBehaviour
 {

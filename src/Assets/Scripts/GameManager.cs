@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public enum GAMESTATE {MENU,NORMAL,BATTLE,GUIDE,STATUS_CHILD,BATTLE_SPINNER,TUTORIAL, GAMEOVER, BATTLE_RESULT, ENDROLL, LAST};
 
 public class GameManager : MonoBehaviour {
 

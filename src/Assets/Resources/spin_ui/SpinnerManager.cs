@@ -62,7 +62,7 @@ public class SpinnerManager : BaseButton
 
 		buttonState = gameManager.GetComponent<GameManager> ().GameState;
 		eventState = gameManager.GetComponent<GameManager> ().EventState;
-		if (isInStateList (DeathState, buttonState) && eventState == EVENTSTATE.NONE) {
+		if (isInStateList (DeathState, buttonState) && eventState == EVENTSTATE.NOEVENT) {
 			ButtonDestroy ();	return;
 		}
 
