@@ -1,6 +1,7 @@
 // The example player: the host's part that Unity plays on a phone. It builds the scene (Scene.cs),
 // reads commands from standard input, runs frames on the Unity stand-in and prints the screen.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -10,8 +11,8 @@ public static class Host
 {
 	/// <summary>Frames run after each command: a few seconds of game time.</summary>
 	public const int Frames = 150;
-	/// <summary>Frames the Vertical axis is held for `up` / `down`: enough to turn the list one item.</summary>
-	public const int AxisFrames = 12;
+	/// <summary>The most frames the Vertical axis is held for `up` / `down`; it is let go once the list turned one item.</summary>
+	public const int AxisFrames = 30;
 
 	/// <summary>A fresh scene whose save files go under dataPath.</summary>
 	public static void NewScene(string dataPath, int seed = 0)
@@ -41,7 +42,10 @@ public static class Host
 				return true;
 			case "up":
 			case "down":
-				for (int i = 0; i < AxisFrames; i++)
+				GameObject now = GameObject.Find("GameManager").GetComponent<GameManager>().NowSpinnerManager;
+				List<GameObject> items = now != null ? now.GetComponent<SpinnerManager>().ViewList : new List<GameObject>();
+				GameObject centre = items.Count > 2 ? items[2] : null;
+				for (int i = 0; i < AxisFrames && (centre == null || items.Count > 2 && items[2] == centre); i++)
 				{
 					Input.SetAxis("Vertical", words[0] == "up" ? 1f : -1f);
 					Engine.Step();

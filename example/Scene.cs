@@ -44,7 +44,7 @@ public static class Scene
 		text.NAMESCALE_Y = 3;
 		text.TextColor = Color.white;
 		text.NameColor = Color.white;
-		text.delay = 0.05f;
+		text.delay = 0.02f;
 		AudioManager audio = gm.AddComponent<AudioManager>();
 		audio.titleMusic = Music("TitleMusic");
 		audio.battleMusic = Music("BattleMusic");
@@ -60,6 +60,15 @@ public static class Scene
 		masks.GameOverMask = 8;
 		masks.DefaultMask = 16;
 		masks.BResultMask = 32;
+
+		GameObject sub = new GameObject("SubManager");
+		BackTitleManager back = sub.AddComponent<BackTitleManager>();
+		back.GameOverTex = Tex("game_over");
+		back.BackGraundTex = Tex("game_over_back");
+		back.BLANK_PER = 10;
+		back.InterbalTime = 1;
+		back.Message = new[] { "タイトルに戻りますか？", "セーブしていない進行は失われます。" };
+		Confirm<BackTitleConfirm>(sub);
 
 		BuildTitle();
 		BuildMap();
@@ -126,9 +135,29 @@ public static class Scene
 		manager.ViewOnState = L(GAMESTATE.MENU);
 		manager.FuncOffState = Busy;
 		manager.DeathState = L(GAMESTATE.TITLE);
-		manager.Child = L(Item<Button>("すすむ"), Item<Button>("ステータス"), Item<Button>("図鑑"),
-			Item<Button>("セーブ"), Item<Button>("タイトルへ"), Item<Button>("テストバトル"));
+		GameObject save = Item<SaveButton>("セーブ");
+		save.GetComponent<SaveButton>().Message = "セーブしますか？";
+		SaveConfirm saved = Confirm<SaveConfirm>(save);
+		saved.FakeTex = Tex("blank");
+		saved.afterPopUpMessage = Txt("saved");
+		saved.afterPopUpMessageBad = Txt("not_saved");
+		manager.Child = L(Item<ButtonGo>("すすむ"), Item<Button>("ステータス"), Item<Button>("図鑑"),
+			save, Item<ButtonTitleBack>("タイトルへ"), Item<Button>("テストバトル"));
 		return spinner;
+	}
+
+	/// <summary>A yes / no pop-up on the object, with its textures.</summary>
+	static T Confirm<T>(GameObject g) where T : ConfirmPopUp
+	{
+		T confirm = g.AddComponent<T>();
+		confirm.confirmTex = Tex("confirm_box");
+		confirm.confirmYesTex = Tex("confirm_yes");
+		confirm.confirmNoTex = Tex("confirm_no");
+		confirm.PushTopY = Tex("confirm_yes_pushed");
+		confirm.PushTopN = Tex("confirm_no_pushed");
+		confirm.Back = Tex("confirm_back");
+		confirm.TextColor = Color.white;
+		return confirm;
 	}
 
 	/// <summary>A spinner item: SpinnerChild and the Button that acts for it.</summary>
@@ -152,18 +181,33 @@ public static class Scene
 
 	static void BuildMap()
 	{
-		GameObject[] points = new GameObject[3];
+		GameObject[] points = new GameObject[6];
+		Vector3[] places = { new Vector3(0, 0, 0), new Vector3(0, 0, 10), new Vector3(0, 0, 20), new Vector3(10, 0, 20),
+			new Vector3(20, 0, 20), new Vector3(10, 0, 30) };
 		for (int i = 0; i < points.Length; i++)
 		{
 			points[i] = new GameObject("Point" + i);
+			points[i].transform.position = places[i];
 			points[i].AddComponent<DestinationInfo>();
-			points[i].AddComponent<Collider>();
+			points[i].AddComponent<Collider>().radius = 1;
 		}
-		points[1].transform.position = new Vector3(0, 0, 10);
-		points[2].transform.position = new Vector3(0, 0, 20);
-		DestinationPoint start = points[0].AddComponent<DestinationPoint>();
-		start.TrueDestinationPoints = L(points[1], points[2]);
-		start.DummyDestinationPoints = L(points[1], points[2]);
+		Route(points[0], L(points[1], points[2]), L(points[1], points[2]));
+		Story(points[2], "story", TEXTMODE.UP);
+		Route(points[2], L(points[3]), L(points[3]));
+
+		TextAwaker question = Story(points[3], "branch", TEXTMODE.LOW);
+		question.isBranch = true;
+		SelectDirection branch = points[3].AddComponent<SelectDirection>();
+		branch.ButtonNames = L(Tex("choice_left"), Tex("choice_right"));
+		branch.top = Tex("choice_pushed");
+		branch.trueRoot = RECTPOS.LEFT;
+		branch.BLANK_PER = 20;
+		branch.ButtonDepth = -5;
+		branch.ViewOnState = L(GAMESTATE.MENU);
+		branch.FuncOffState = L(EVENTSTATE.SCENE_MOVE, EVENTSTATE.CONFIRM, EVENTSTATE.WALK);
+		Route(points[3], L(points[4]), L(points[5]));
+		points[3].AddComponent<ButtonGo>();
+		Route(points[5], L(points[3]), L(points[3]));
 
 		GameObject player = new GameObject("Player");
 		PlayerController walker = player.AddComponent<PlayerController>();
@@ -175,5 +219,22 @@ public static class Scene
 
 		GameObject field = new GameObject("DestinationPoints");
 		field.AddComponent<FieldManager>().DestinationPoints = L(points);
+	}
+
+	static void Route(GameObject point, List<GameObject> trueRoute, List<GameObject> dummyRoute)
+	{
+		DestinationPoint next = point.AddComponent<DestinationPoint>();
+		next.TrueDestinationPoints = trueRoute;
+		next.DummyDestinationPoints = dummyRoute;
+	}
+
+	static TextAwaker Story(GameObject point, string text, TEXTMODE mode)
+	{
+		TextAwaker story = point.AddComponent<TextAwaker>();
+		story.Text = L(Txt(text));
+		story.Mode = L(mode);
+		story.AfterState = L(GAMESTATE.MENU);
+		story.TexList = L(Tex("picture_" + text));
+		return story;
 	}
 }
