@@ -10,7 +10,7 @@ using UnityEngine;
 public static class Host
 {
 	/// <summary>Frames run after each command: a few seconds of game time.</summary>
-	public const int Frames = 150;
+	public const int Frames = 250;
 	/// <summary>The most frames the Vertical axis is held for `up` / `down`; it is let go once the list turned one item.</summary>
 	public const int AxisFrames = 30;
 

@@ -51,6 +51,8 @@ public static class Scene
 		audio.playMusic = Music("PlayMusic");
 		audio.resultMusic = Music("ResultMusic");
 
+		BuildBattle(gm);
+
 		GameObject camera = new GameObject("Main Camera");
 		camera.AddComponent<Camera>();
 		CameraManager masks = camera.AddComponent<CameraManager>();
@@ -69,6 +71,21 @@ public static class Scene
 		back.InterbalTime = 1;
 		back.Message = new[] { "タイトルに戻りますか？", "セーブしていない進行は失われます。" };
 		Confirm<BackTitleConfirm>(sub);
+		BattleLogManager log = sub.AddComponent<BattleLogManager>();
+		log.TextBox = Tex("log_box");
+		log.hide = Tex("log_hide");
+		log.BLANK_PER = 20;
+		log.NAMESCALE_X = 3;
+		log.NAMESCALE_Y = 3;
+		log.TextColor = Color.white;
+		log.LogAttack = Txt("log_attack");
+		log.LogDamage = Txt("log_damage");
+		log.LogRecovery = Txt("log_recovery");
+		log.LogPlayerAttack = Txt("log_player_attack");
+		log.LogDeath = Txt("log_death");
+
+		InBattleAwaker help = new GameObject("InBattleAwaker").AddComponent<InBattleAwaker>();
+		help.SetValues(Txt("battle_help"), TEXTMODE.MID, L(Tex("picture_help")), Tex("name_box"), Tex("text_box"), Color.white, Color.white);
 
 		BuildTitle();
 		BuildMap();
@@ -142,8 +159,164 @@ public static class Scene
 		saved.afterPopUpMessage = Txt("saved");
 		saved.afterPopUpMessageBad = Txt("not_saved");
 		manager.Child = L(Item<ButtonGo>("すすむ"), Item<Button>("ステータス"), Item<Button>("図鑑"),
-			save, Item<ButtonTitleBack>("タイトルへ"), Item<Button>("テストバトル"));
+			save, Item<ButtonTitleBack>("タイトルへ"), SubMenu<ButtonTempBattle>("テストバトル", GAMESTATE.BATTLE));
 		return spinner;
+	}
+
+	/// <summary>An item that opens a spinner of its own (ButtonChangeState or a subclass) in the given state.</summary>
+	static GameObject SubMenu<T>(string name, GAMESTATE state, params GameObject[] items) where T : ButtonChangeState
+	{
+		GameObject item = Item<T>(name);
+		item.GetComponent<T>().state = state;
+		SpinnerManager menu = item.AddComponent<SpinnerManager>();
+		item.AddComponent<DrawFrame>().frame = Tex("spinner_frame");
+		menu.BLANK_PER = 20;
+		menu.BACKSCALE = 6;
+		menu.Wall = RECTPOS.CENTERCENTER;
+		menu.ButtonLisCount = 5;
+		menu.NameBox = Tex("spinner_name_box");
+		menu.BackGraund = Tex("spinner_back");
+		menu.bottom = Tex("back_button");
+		menu.top = Tex("back_button_pushed");
+		menu.TextColor = Color.white;
+		menu.ViewOnState = items.Length > 0 ? L(state) : new List<GAMESTATE>();
+		menu.FuncOffState = Busy;
+		menu.Child = L(items);
+		return item;
+	}
+
+	static GameObject Command(string name, UNITACTION command, MEDICINE medicine, bool back)
+	{
+		GameObject item = Item<ButtonBattleComand>(name);
+		ButtonBattleComand acts = item.GetComponent<ButtonBattleComand>();
+		acts.Command = command;
+		acts.UseMedicine = medicine;
+		acts.Back = back;
+		item.GetComponent<SpinnerChild>().ViewOnState = L(back ? GAMESTATE.BATTLE_SPINNER : GAMESTATE.BATTLE);
+		return item;
+	}
+
+	static void BuildBattle(GameObject gm)
+	{
+		GameObject spinner = GameObject.Prefab("BattleSpinner");
+		SpinnerManager manager = spinner.AddComponent<SpinnerManager>();
+		spinner.AddComponent<DrawFrame>().frame = Tex("spinner_frame");
+		manager.BLANK_PER = 20;
+		manager.BACKSCALE = 6;
+		manager.CantBackFlag = true;
+		manager.Wall = RECTPOS.CENTERCENTER;
+		manager.ButtonLisCount = 5;
+		manager.BackGraund = Tex("spinner_back");
+		manager.ViewOnState = L(GAMESTATE.BATTLE);
+		manager.FuncOffState = Busy;
+		GameObject more = SubMenu<ButtonChangeState>("ほかの薬", GAMESTATE.BATTLE_SPINNER,
+			Command("テトラサイクリン", UNITACTION.PLAYER_ATTACK, MEDICINE.tetracycline, true),
+			Command("ホスホマイシン", UNITACTION.PLAYER_ATTACK, MEDICINE.phosphomycin, true),
+			Command("マクロライド", UNITACTION.PLAYER_ATTACK, MEDICINE.macrolide, true));
+		more.GetComponent<SpinnerChild>().ViewOnState = L(GAMESTATE.BATTLE);
+		GameObject briefing = Item<ButtonBattleBeforeText>("作戦を読み返す");
+		briefing.GetComponent<SpinnerChild>().ViewOnState = L(GAMESTATE.BATTLE);
+		manager.Child = L(Command("ペニシリン", UNITACTION.PLAYER_ATTACK, MEDICINE.penicillin, false),
+			Command("ニューキノロン", UNITACTION.PLAYER_ATTACK, MEDICINE.new_quinolone, false),
+			Command("回復薬", UNITACTION.RECOVERY, MEDICINE.RECOVERY, false), more, briefing);
+		gm.GetComponent<GameManager>().BattleSpinnerManager = spinner;
+
+		CharacerManager characters = gm.AddComponent<CharacerManager>();
+		characters.MedicineName = L("抗結核薬", "エリスロマイシン", "マクロライド", "ニューキノロン", "ニューキノロン・マクロライド",
+			"ペニシリン", "ホスホマイシン", "テトラサイクリン", "ストレプトマイシン", "破傷風免疫グロブリン", "善玉菌", "回復薬", "ニューマクロライド");
+		characters.PropertyTex = L(Tex("property_kaze"), Tex("property_none"));
+		for (int i = 0; i <= (int)ENEMY_TYPE.Clostridium_botulinum; i++) characters.EnemyPrefabList.Add(null);
+		characters.EnemyPrefabList[(int)ENEMY_TYPE.Salmonella] = Enemy("サルモネラ菌", ENEMY_TYPE.Salmonella, 100, 30, 10, 50,
+			L(MEDICINE.new_quinolone, MEDICINE.phosphomycin), L(-60, -40));
+		characters.EnemyPrefabList[(int)ENEMY_TYPE.Shigella] = Enemy("赤痢菌", ENEMY_TYPE.Shigella, 60, 20, 20, 30,
+			L(MEDICINE.new_quinolone, MEDICINE.tetracycline), L(-40, -40));
+		characters.EnemyPrefabList[(int)ENEMY_TYPE.Vibrio_cholerae] = Enemy("コレラ菌", ENEMY_TYPE.Vibrio_cholerae, 80, 25, 12, 40,
+			L(MEDICINE.tetracycline), L(-50));
+
+		BattleManager battle = gm.AddComponent<BattleManager>();
+		battle.GBacteriaPrefabList = L(Friend("ビフィズス菌", 15), Friend("乳酸菌", 14), Friend("納豆菌", 13), Friend("麹菌", 12));
+		battle.EnemyList = L(characters.EnemyPrefabList[(int)ENEMY_TYPE.Vibrio_cholerae]);
+		battle.BattleResultTxt = Txt("battle_result");
+		battle.BattleResultTexLis = L(Tex("picture_result"));
+		battle.BattleResultBackTex = Tex("result_box");
+		battle.BattleResultNameTex = Tex("result_name_box");
+		battle.BattleResultColor = Color.white;
+		battle.EnemyOfficialName = "悪玉菌";
+
+		GuideDetailManager detail = gm.AddComponent<GuideDetailManager>();
+		detail.BackGroundTexture = Tex("guide_back");
+		detail.EnemyNameTexture = Tex("guide_name_box");
+		detail.BackButtonTexture = Tex("guide_close");
+		detail.SymptomsTexture = Tex("guide_symptoms_box");
+		detail.RemedyTexture = Tex("guide_remedy_box");
+		detail.BacteriumInfoTexture = Tex("guide_details_box");
+		detail.SymptomsCoverTexture = Tex("guide_symptoms_cover");
+		detail.RemedyCoverTexture = Tex("guide_remedy_cover");
+		detail.BacteriumInfoCoverTexture = Tex("guide_details_cover");
+		detail.ExpandButtonTexture = Tex("guide_expand");
+		detail.ContractButtonTexture = Tex("guide_contract");
+		detail.GuideDetailDepth = -8;
+		detail.AliceLine = 0.5f;
+		detail.EnemyTextureLeft = detail.EnemyTextureTop = 0.1f;
+		detail.Alice_EnemyName = detail.EnemyNameRight = 0.05f;
+		detail.Bob_Symptoms = detail.SymptomsLeft = detail.SymptomsRigth = detail.Symptoms_Cathy = 0.05f;
+		detail.Cathy_Remedy = detail.RemedyLeft = detail.RemedyRight = detail.Remedy_Daniell = 0.05f;
+		detail.Daniell_BacteriumInfo = detail.BacteriumInfoLeft = detail.BacteriumInfoRight = detail.BacteriumInfo_Emily = 0.05f;
+		detail.Emily_BackButton = detail.BackButtonBottom = 0.1f;
+		detail.BackButtonLeft = 0.05f;
+		for (int i = 0; i < 12; i++) detail.BattleEnemyDetailList.Add(50);
+		Confirm<GuideConfirm>(gm);
+		battle.FriendOfficialName = "善玉菌";
+	}
+
+	static CharacterBase Unit(string name, bool enemy)
+	{
+		GameObject unit = GameObject.Prefab(name);
+		CharacterBase c = unit.AddComponent<CharacterBase>();
+		c.Name = name;
+		c.isEnemy = enemy;
+		c.bottom = Tex("unit_" + name);
+		c.HPFrame = Tex("hp_frame");
+		c.HPgage = Tex("hp_gage");
+		c.HPgageUnder = Tex("hp_gage_under");
+		c.CheckMark = Tex("target_mark");
+		c.BLANK_PER = 20;
+		c.ViewOnState = L(GAMESTATE.BATTLE, GAMESTATE.BATTLE_SPINNER);
+		c.FuncOffState = Busy;
+		return c;
+	}
+
+	static GameObject Enemy(string name, ENEMY_TYPE type, int hp, int power, int speed, int exp, List<MEDICINE> weak, List<int> damage)
+	{
+		CharacterBase c = Unit(name, true);
+		c.CharaType = type;
+		c.HP = hp;
+		c.POWER = power;
+		c.SPEED = speed;
+		c.DEFFENCE = 5;
+		c.EXP = exp;
+		c.CanEffectMedicine = weak;
+		c.MedicineDamege = damage;
+		EnemyData data = c.gameObject.AddComponent<EnemyData>();
+		data.ENEMY_NAME = name;
+		data.EnemyDataDetail = Txt("enemy_" + type);
+		data.EnemyTextureDataA = Tex("enemy_" + type + "_a");
+		data.EnemyTextureDataB = Tex("enemy_" + type + "_b");
+		return c.gameObject;
+	}
+
+	static GameObject Friend(string name, int speed)
+	{
+		CharacterBase c = Unit(name, false);
+		c.HPList = L(60, 80, 100);
+		c.DEFFENCEList = L(10, 14, 18);
+		c.SP_DEFFENCEList = L(10, 14, 18);
+		c.POWERList = L(20, 28, 36);
+		c.SP_POWERList = L(20, 28, 36);
+		c.SPEEDList = L(speed, speed + 5, speed + 10);
+		c.CanEffectMedicine = L(MEDICINE.RECOVERY);
+		c.MedicineDamege = L(30);
+		return c.gameObject;
 	}
 
 	/// <summary>A yes / no pop-up on the object, with its textures.</summary>
@@ -209,6 +382,21 @@ public static class Scene
 		points[3].AddComponent<ButtonGo>();
 		Route(points[5], L(points[3]), L(points[3]));
 
+		EventBattleAwaker boss = points[4].AddComponent<EventBattleAwaker>();
+		Battle(boss, "battle_before", ENEMY_TYPE.Salmonella, 100);
+		boss.FriendWeakMediLis = L(MEDICINE.new_quinolone);
+		boss.FriendWeakDamageLis = L(-5);
+		boss.AfterText = L(Txt("battle_after"));
+		boss.AfterMode = L(TEXTMODE.UP);
+		boss.AfterAfterState = L(GAMESTATE.MENU);
+		boss.AfterStoryState = STORYSTATE.North;
+
+		GameObject wild = GameObject.Prefab("RandomBattle");
+		Battle(wild.AddComponent<ButtleAwaker>(), "random_before", ENEMY_TYPE.Shigella, 20);
+		RandomBattleAwaker chance = points[5].AddComponent<RandomBattleAwaker>();
+		chance.BattleAwakers = L(wild);
+		chance.NoBattleNum = 1;
+
 		GameObject player = new GameObject("Player");
 		PlayerController walker = player.AddComponent<PlayerController>();
 		walker.speed = 0.5f;
@@ -226,6 +414,16 @@ public static class Scene
 		DestinationPoint next = point.AddComponent<DestinationPoint>();
 		next.TrueDestinationPoints = trueRoute;
 		next.DummyDestinationPoints = dummyRoute;
+	}
+
+	static void Battle(ButtleAwaker awaker, string text, ENEMY_TYPE enemy, int bonus)
+	{
+		awaker.Text = L(Txt(text));
+		awaker.Mode = L(TEXTMODE.UP);
+		awaker.AfterState = L(GAMESTATE.BATTLE);
+		awaker.TexList = L(Tex("picture_" + text));
+		awaker.EnemyList = L(enemy);
+		awaker.BounusEXP = bonus;
 	}
 
 	static TextAwaker Story(GameObject point, string text, TEXTMODE mode)

@@ -7,16 +7,6 @@ public class FieldTests : SceneTest
 {
 	static SaveManager Save { get { return Manager.GetComponent<SaveManager>(); } }
 
-	/// <summary>A new game through the prologue, to the field menu with Go in the centre.</summary>
-	static string ToMenu() { return Play("q", "a", "a"); }
-
-	/// <summary>The label of the spinner's centred item (the one drawn whole, at depth -4).</summary>
-	static string Centred()
-	{
-		SpinnerManager spinner = Game.NowSpinnerManager.GetComponent<SpinnerManager>();
-		return spinner.ViewList[2].GetComponent<SpinnerChild>().BUTTON_NAME;
-	}
-
 	[Fact]
 	public void TheSpinnerTurnsAroundItsItemsAndOnlyTheCentredOneActs()
 	{

@@ -24,6 +24,16 @@ public abstract class SceneTest : IDisposable
 	protected static GameManager Game { get { return Manager.GetComponent<GameManager>(); } }
 	protected static DataManager Data { get { return Manager.GetComponent<DataManager>(); } }
 
+	/// <summary>A new game through the prologue, to the field menu with Go in the centre.</summary>
+	protected static string ToMenu() { return Play("q", "a", "a"); }
+
+	/// <summary>The label of the active spinner's centred item.</summary>
+	protected static string Centred()
+	{
+		SpinnerManager spinner = Game.NowSpinnerManager.GetComponent<SpinnerManager>();
+		return spinner.ViewList[2].GetComponent<SpinnerChild>().BUTTON_NAME;
+	}
+
 	/// <summary>Plays the commands through the example player and returns the last screen.</summary>
 	protected static string Play(params string[] commands)
 	{

@@ -7,6 +7,7 @@ public class InBattleAwaker : TextAwaker
 	// Use this for initialization
 	void Start () 
 	{
+		Initialize ();
 	}
 	
 	// Update is called once per frame
