@@ -12,7 +12,7 @@ public static class Host
 	/// <summary>Frames run after each command: a few seconds of game time.</summary>
 	public const int Frames = 250;
 	/// <summary>The most frames the Vertical axis is held for `up` / `down`; it is let go once the list turned one item.</summary>
-	public const int AxisFrames = 30;
+	public const int AxisFrames = 100;
 
 	/// <summary>A fresh scene whose save files go under dataPath.</summary>
 	public static void NewScene(string dataPath, int seed = 0)

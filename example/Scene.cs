@@ -158,7 +158,9 @@ public static class Scene
 		saved.FakeTex = Tex("blank");
 		saved.afterPopUpMessage = Txt("saved");
 		saved.afterPopUpMessageBad = Txt("not_saved");
-		manager.Child = L(Item<ButtonGo>("すすむ"), Item<Button>("ステータス"), Item<Button>("図鑑"),
+		GameObject guide = Item<ButtonGuide>("図鑑");
+		guide.GetComponent<ButtonGuide>().state = GAMESTATE.GUIDE;
+		manager.Child = L(Item<ButtonGo>("すすむ"), StatusItem(), guide,
 			save, Item<ButtonTitleBack>("タイトルへ"), SubMenu<ButtonTempBattle>("テストバトル", GAMESTATE.BATTLE));
 		return spinner;
 	}
@@ -266,6 +268,15 @@ public static class Scene
 		detail.BackButtonLeft = 0.05f;
 		for (int i = 0; i < 12; i++) detail.BattleEnemyDetailList.Add(50);
 		Confirm<GuideConfirm>(gm);
+
+		GuideSpinnerManager book = gm.AddComponent<GuideSpinnerManager>();
+		Menu(book, GAMESTATE.GUIDE);
+		book.DefaultTxt = Txt("guide_default");
+		book.ConfirmTxt = Txt("guide_default");
+		book.ExplaneColor = Color.white;
+		book.expOfsetPer = new Vector2(10, 10);
+		foreach (GameObject enemy in characters.EnemyPrefabList)
+			if (enemy != null) book.Child.Add(GuideItem(enemy));
 		battle.FriendOfficialName = "善玉菌";
 	}
 
@@ -317,6 +328,93 @@ public static class Scene
 		c.CanEffectMedicine = L(MEDICINE.RECOVERY);
 		c.MedicineDamege = L(30);
 		return c.gameObject;
+	}
+
+	/// <summary>The full-screen spinner settings that Status and Guide share.</summary>
+	static void Menu(SpinnerManager menu, GAMESTATE state)
+	{
+		menu.BLANK_PER = 20;
+		menu.BACKSCALE = 6;
+		menu.Wall = RECTPOS.CENTERCENTER;
+		menu.ButtonLisCount = 5;
+		menu.BackGraund = Tex("menu_title");
+		menu.bottom = Tex("back_button");
+		menu.top = Tex("back_button_pushed");
+		menu.TextColor = Color.white;
+		menu.ViewOnState = L(state);
+		menu.FuncOffState = Busy;
+		menu.gameObject.AddComponent<DrawFrame>().frame = Tex("menu_frame");
+	}
+
+	static GameObject StatusItem()
+	{
+		GameObject item = Item<ButtonChangeState>("ステータス");
+		item.GetComponent<ButtonChangeState>().state = GAMESTATE.STATUS;
+		StatusSpinnerManager status = item.AddComponent<StatusSpinnerManager>();
+		Menu(status, GAMESTATE.STATUS);
+		status.ExplaneTex = Tex("explain_box");
+		status.ExplaneColor = Color.white;
+		status.expOfsetPer = new Vector2(10, 10);
+		status.DefaultTxt = Txt("status_default");
+		status.ConfirmTxt = Txt("status_confirm");
+		Confirm<StatusConfirm>(item);
+		status.Child.Add(Status("なかまの数", StatusType.NUMBER, MyCharaTag.NONE, 4, L(300, 600, 900)));
+		string[] names = { "ビフィズス菌", "乳酸菌", "納豆菌", "麹菌" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject bacterium = Status(names[i], StatusType.DEFFENCE, (MyCharaTag)i, 3, L(100, 200));
+			bacterium.GetComponent<StatusChild>().MonsterStatus = L(Status("ぼうぎょ", StatusType.DEFFENCE, MyCharaTag.NONE, 3, L(100, 200)),
+				Status("こうげき", StatusType.POWER, MyCharaTag.NONE, 3, L(100, 200)), Status("すばやさ", StatusType.SPEED, MyCharaTag.NONE, 3, L(100, 200)));
+			status.Child.Add(bacterium);
+		}
+		return item;
+	}
+
+	static GameObject Status(string name, StatusType type, MyCharaTag tag, int stars, List<int> costs)
+	{
+		GameObject item = GameObject.Prefab(name);
+		StatusChild child = item.AddComponent<StatusChild>();
+		child.BUTTON_NAME = name;
+		child.BLANK_PER = 10;
+		child.bottom = Tex("status_item");
+		child.top = Tex("status_item_pushed");
+		child.OffColor = Tex("status_use_pushed");
+		child.UseExpTex = Tex("status_use");
+		child.OffUseTex = Tex("status_use_off");
+		child.StarTex = Tex("star");
+		child.NoStarTex = Tex("no_star");
+		child.NameColor = child.TextColor = Color.white;
+		child.FuncOffDiv = 0.9f;
+		child.ViewOnState = L(GAMESTATE.STATUS);
+		child.FuncOffState = Busy;
+		child.SpinnerType = type;
+		child.SpinnerTag = tag;
+		child.StarNum = stars;
+		child.ExpList = costs;
+		child.ExplanationTxt = Txt("status_" + type);
+		return item;
+	}
+
+	static GameObject GuideItem(GameObject enemy)
+	{
+		GameObject item = GameObject.Prefab("guide_" + enemy.name);
+		GuideChild child = item.AddComponent<GuideChild>();
+		item.AddComponent<Button>();
+		child.EnemyPrefab = enemy;
+		child.Etype = enemy.GetComponent<CharacterBase>().CharaType;
+		child.BUTTON_NAME = enemy.name;
+		child.BLANK_PER = 10;
+		child.bottom = Tex("guide_item");
+		child.EnemyTexFrame = Tex("guide_picture_frame");
+		child.UseDrawTexture = Tex("guide_detail_button");
+		child.UseDrawPushedTexture = Tex("guide_detail_button_pushed");
+		child.TexCover = Tex("guide_picture_cover");
+		child.UseCover = Tex("guide_detail_cover");
+		child.NameColor = child.TextColor = Color.white;
+		child.FuncOffDiv = 0.9f;
+		child.ViewOnState = L(GAMESTATE.GUIDE);
+		child.FuncOffState = Busy;
+		return item;
 	}
 
 	/// <summary>A yes / no pop-up on the object, with its textures.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,13 @@ public abstract class SceneTest : IDisposable
 	{
 		SpinnerManager spinner = Game.NowSpinnerManager.GetComponent<SpinnerManager>();
 		return spinner.ViewList[2].GetComponent<SpinnerChild>().BUTTON_NAME;
+	}
+
+	/// <summary>Taps the middle of the frontmost label with this text that is drawn whole.</summary>
+	protected static string TapOn(string label)
+	{
+		GUI.Draw d = Engine.DrawList.Last(x => x.text == label && x.alpha == 1);
+		return Play("tap " + (int)d.rect.center.x + " " + (int)d.rect.center.y);
 	}
 
 	/// <summary>Plays the commands through the example player and returns the last screen.</summary>
