@@ -134,6 +134,42 @@ public static class Scene
 		tutorial.TextColor = Color.white;
 		tutorial.ViewOnState = L(GAMESTATE.TUTORIAL);
 		tutorial.FuncOffState = Busy;
+
+		GameObject clear = new GameObject("ClearButtons");
+		ClearButtons scores = clear.AddComponent<ClearButtons>();
+		clear.AddComponent<ButtonGuide>().state = GAMESTATE.GUIDE;
+		scores.BLANKPER = 20;
+		scores.BUTTONSIZE = 5;
+		scores.bottom = Tex("clear_guide");
+		scores.top = Tex("clear_guide_pushed");
+		scores.logBottom = Tex("clear_log");
+		scores.logTop = Tex("clear_log_pushed");
+		scores.LogAsset = Txt("score_log");
+		scores.TextBox = Tex("text_box");
+		scores.NameBox = Tex("blank");
+		scores.NameColor = scores.TextColor = Color.white;
+		scores.ViewOnState = L(GAMESTATE.TITLE);
+		scores.FuncOffState = Busy;
+
+		GameObject end = new GameObject("Endroll");
+		Endroll roll = end.AddComponent<Endroll>();
+		roll.StaffRollText = Txt("staff_roll");
+		roll.AfterText = Txt("ending");
+		roll.TweetConfirmText = Txt("tweet_confirm");
+		roll.BackTex = Tex("endroll_back");
+		roll.ICERTex = Tex("picture_ending");
+		roll.MaxLLength = 20;
+		roll.ICER_BLANK = 4;
+		roll.Speed = 10;
+		roll.IcerTime = 50;
+		roll.TextColor = Color.white;
+		roll.BigColor = new Color(1, 0.8f, 0.2f);
+		Confirm<LastTweetConfirm>(end).TweetJapanese = L("善玉菌の冒険をクリア！", "正答率", "%　経験値", "　バトル数", "　スコア", "　#善玉菌");
+
+		OfsetChanger water = new GameObject("Water").AddComponent<OfsetChanger>();
+		water.ObjMaterial = new Material();
+		water.Speed = new Vector2(0.3f, 0.1f);
+		water.ChengeParName = string.Empty;
 	}
 
 	static GameObject StartSpinner()
@@ -151,7 +187,7 @@ public static class Scene
 		manager.TextColor = Color.white;
 		manager.ViewOnState = L(GAMESTATE.MENU);
 		manager.FuncOffState = Busy;
-		manager.DeathState = L(GAMESTATE.TITLE);
+		manager.DeathState = L(GAMESTATE.TITLE, GAMESTATE.ENDROLL);
 		GameObject save = Item<SaveButton>("セーブ");
 		save.GetComponent<SaveButton>().Message = "セーブしますか？";
 		SaveConfirm saved = Confirm<SaveConfirm>(save);
@@ -452,13 +488,15 @@ public static class Scene
 
 	static void BuildMap()
 	{
-		GameObject[] points = new GameObject[6];
+		// The clear data (SaveManager.SaveClearData) stands the player on point 54, the goal of the whole
+		// game's map; this small map has the goal there too, and unused points between.
+		GameObject[] points = new GameObject[55];
 		Vector3[] places = { new Vector3(0, 0, 0), new Vector3(0, 0, 10), new Vector3(0, 0, 20), new Vector3(10, 0, 20),
-			new Vector3(20, 0, 20), new Vector3(10, 0, 30) };
+			new Vector3(20, 0, 20), new Vector3(10, 0, 30), new Vector3(30, 0, 20) };
 		for (int i = 0; i < points.Length; i++)
 		{
 			points[i] = new GameObject("Point" + i);
-			points[i].transform.position = places[i];
+			points[i].transform.position = i < places.Length ? places[i] : new Vector3(i * 10, 0, -100);
 			points[i].AddComponent<DestinationInfo>();
 			points[i].AddComponent<Collider>().radius = 1;
 		}
@@ -488,6 +526,10 @@ public static class Scene
 		boss.AfterMode = L(TEXTMODE.UP);
 		boss.AfterAfterState = L(GAMESTATE.MENU);
 		boss.AfterStoryState = STORYSTATE.North;
+		Route(points[4], L(points[6]), L(points[6]));
+		Story(points[6], "last", TEXTMODE.UP).AfterState = L(GAMESTATE.ENDROLL);
+		points[54].transform.position = new Vector3(40, 0, 20);
+		Route(points[54], L(points[54]), L(points[54]));
 
 		GameObject wild = GameObject.Prefab("RandomBattle");
 		Battle(wild.AddComponent<ButtleAwaker>(), "random_before", ENEMY_TYPE.Shigella, 20);

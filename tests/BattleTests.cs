@@ -21,6 +21,7 @@ public class BattleTests : SceneTest
 		Assert.Equal(GAMESTATE.BATTLE, Game.GameState);
 		Assert.Contains("unit_サルモネラ菌", screen);
 		Assert.Contains("unit_ビフィズス菌", screen);
+		Assert.Contains("music: BattleMusic\ncamera mask: 2\n", screen);
 		Assert.Equal("ペニシリン", Centred());
 		Play("down", "b");
 		string log = Log;
@@ -110,6 +111,7 @@ public class BattleTests : SceneTest
 		ToEventBattle();
 		string screen = Play("down", "b", "b");
 		Assert.Equal(GAMESTATE.BATTLE_RESULT, Game.GameState);
+		Assert.Contains("music: ResultMusic\ncamera mask: 32\n", screen);
 		Assert.Contains("\"獲得経験値：150 / ボーナス：200 / ヒント使用：0% / 合計：350 exp\"", screen);
 		Assert.Equal(350, Data.ExperiencePoint);
 		Assert.Equal(2, Data.MediSuccesNum);

@@ -95,9 +95,11 @@ namespace UnityEngine
 			draws.Add(new Draw { depth = depth, rect = position, texture = image == null ? "(none)" : image.name, alpha = color.a });
 		}
 
+		/// <summary>Records the label where its style's content offset puts it.</summary>
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
-			draws.Add(new Draw { depth = depth, rect = position, text = text ?? "", alpha = color.a });
+			Rect shown = new Rect(position.x + style.contentOffset.x, position.y + style.contentOffset.y, position.width, position.height);
+			draws.Add(new Draw { depth = depth, rect = shown, text = text ?? "", alpha = color.a });
 		}
 	}
 }

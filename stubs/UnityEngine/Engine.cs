@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
-		static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
+		static readonly HashSet<(int, int)> overlaps = new HashSet<(int, int)>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
 		/// <summary>What the last frame drew, in draw order.</summary>
@@ -76,16 +76,25 @@ namespace UnityEngine
 		static void CheckTriggers()
 		{
 			List<Collider> colliders = new List<Collider>();
-			foreach (GameObject g in objects.ToList())
+			List<Vector3> places = new List<Vector3>();
+			foreach (GameObject g in objects)
 				foreach (Component c in g.components)
-					if (c is Collider col && !g.destroyed) colliders.Add(col);
+					if (c is Collider col && !g.destroyed)
+					{
+						colliders.Add(col);
+						places.Add(g.transform.position);
+					}
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					bool touching = (a.transform.position - b.transform.position).magnitude <= a.radius + b.radius;
-					if (!touching) { overlaps.Remove((a, b)); continue; }
-					string message = overlaps.Add((a, b)) ? "OnTriggerEnter" : "OnTriggerStay";
+					(int, int) pair = (a.GetInstanceID(), b.GetInstanceID());
+					if ((places[i] - places[j]).magnitude > a.radius + b.radius)
+					{
+						if (overlaps.Count > 0) overlaps.Remove(pair);
+						continue;
+					}
+					string message = overlaps.Add(pair) ? "OnTriggerEnter" : "OnTriggerStay";
 					SendAll(a.gameObject, message, b);
 					SendAll(b.gameObject, message, a);
 				}
