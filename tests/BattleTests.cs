@@ -108,7 +108,10 @@ public class BattleTests : SceneTest
 	[Fact]
 	public void WinningShowsTheResultAddsTheExpAndTheAfterTexts()
 	{
-		ToEventBattle();
+		ToMenu();
+		Play("b", "a", "b", "a", "m");
+		Battle.CollectBounus = 300;
+		Play("a");
 		string screen = Play("down", "b", "b");
 		Assert.Equal(GAMESTATE.BATTLE_RESULT, Game.GameState);
 		Assert.Contains("music: ResultMusic\ncamera mask: 32\n", screen);

@@ -502,6 +502,7 @@ public class BattleManager : MonoBehaviour
         BattleLog.GetComponent<BattleLogManager>().BattleStartIni();
         BattleLog.GetComponent<BattleLogManager>().LogSet("Battle Start!!");
         GetComponent<DataManager>().BattleNum++;
+        CollectBounus = 0;
         battleStart = true;
     }
 
