@@ -408,49 +408,33 @@ public static class Scene
 
 	static GameObject Status(string name, StatusType type, MyCharaTag tag, int stars, List<int> costs)
 	{
-		GameObject item = GameObject.Prefab(name);
-		StatusChild child = item.AddComponent<StatusChild>();
-		child.BUTTON_NAME = name;
-		child.BLANK_PER = 10;
-		child.bottom = Tex("status_item");
-		child.top = Tex("status_item_pushed");
-		child.OffColor = Tex("status_use_pushed");
+		StatusChild child = Child<StatusChild>(name, "status_item", GAMESTATE.STATUS);
 		child.UseExpTex = Tex("status_use");
 		child.OffUseTex = Tex("status_use_off");
 		child.StarTex = Tex("star");
 		child.NoStarTex = Tex("no_star");
-		child.NameColor = child.TextColor = Color.white;
-		child.FuncOffDiv = 0.9f;
-		child.ViewOnState = L(GAMESTATE.STATUS);
-		child.FuncOffState = Busy;
+		child.NameColor = Color.white;
 		child.SpinnerType = type;
 		child.SpinnerTag = tag;
 		child.StarNum = stars;
 		child.ExpList = costs;
 		child.ExplanationTxt = Txt("status_" + type);
-		return item;
+		return child.gameObject;
 	}
 
 	static GameObject GuideItem(GameObject enemy)
 	{
-		GameObject item = GameObject.Prefab("guide_" + enemy.name);
-		GuideChild child = item.AddComponent<GuideChild>();
-		item.AddComponent<Button>();
+		GuideChild child = Child<GuideChild>(enemy.name, "guide_item", GAMESTATE.GUIDE);
+		child.gameObject.AddComponent<Button>();
 		child.EnemyPrefab = enemy;
 		child.Etype = enemy.GetComponent<CharacterBase>().CharaType;
-		child.BUTTON_NAME = enemy.name;
-		child.BLANK_PER = 10;
-		child.bottom = Tex("guide_item");
 		child.EnemyTexFrame = Tex("guide_picture_frame");
 		child.UseDrawTexture = Tex("guide_detail_button");
 		child.UseDrawPushedTexture = Tex("guide_detail_button_pushed");
 		child.TexCover = Tex("guide_picture_cover");
 		child.UseCover = Tex("guide_detail_cover");
-		child.NameColor = child.TextColor = Color.white;
-		child.FuncOffDiv = 0.9f;
-		child.ViewOnState = L(GAMESTATE.GUIDE);
-		child.FuncOffState = Busy;
-		return item;
+		child.NameColor = Color.white;
+		return child.gameObject;
 	}
 
 	/// <summary>A yes / no pop-up on the object, with its textures.</summary>
@@ -470,20 +454,26 @@ public static class Scene
 	/// <summary>A spinner item: SpinnerChild and the Button that acts for it.</summary>
 	static GameObject Item<T>(string name) where T : Button
 	{
-		GameObject item = GameObject.Prefab(name);
-		SpinnerChild child = item.AddComponent<SpinnerChild>();
+		GameObject item = Child<SpinnerChild>(name, "item", GAMESTATE.MENU).gameObject;
 		item.AddComponent<T>();
+		return item;
+	}
+
+	/// <summary>A spinner item prefab of the given kind, shown in the given state, drawn with art named from `art`.</summary>
+	static T Child<T>(string name, string art, GAMESTATE state) where T : SpinnerChild
+	{
+		T child = GameObject.Prefab(name).AddComponent<T>();
 		child.BUTTON_NAME = name;
 		child.BLANK_PER = 10;
 		child.SCALE_HEIGHT = 5;
-		child.bottom = Tex("item");
-		child.top = Tex("item_pushed");
-		child.OffColor = Tex("item_off");
+		child.bottom = Tex(art);
+		child.top = Tex(art + "_pushed");
+		child.OffColor = Tex(art + "_off");
 		child.TextColor = Color.white;
 		child.FuncOffDiv = 0.9f;
-		child.ViewOnState = L(GAMESTATE.MENU);
+		child.ViewOnState = L(state);
 		child.FuncOffState = Busy;
-		return item;
+		return child;
 	}
 
 	static void BuildMap()
