@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public readonly string className;
-		public readonly List<object> args;
 		public readonly Dictionary<string, object> extras = new Dictionary<string, object>();
 		public string type;
 
@@ -18,7 +17,6 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args)
 		{
 			this.className = className;
-			this.args = new List<object>(args);
 		}
 
 		public T Call<T>(string methodName, params object[] args)

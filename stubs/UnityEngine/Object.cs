@@ -37,16 +37,14 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			if (original is GameObject go) return CloneObject(go);
-			if (original is Component c) return CloneObject(c.gameObject).GetComponent(c.GetType());
-			throw new ArgumentException("Instantiate takes a GameObject or a Component");
+			throw new ArgumentException("Instantiate takes a GameObject");
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object clone = Instantiate(original);
-			Transform t = clone is GameObject g ? g.transform : ((Component)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
+			GameObject clone = (GameObject)Instantiate(original);
+			clone.transform.position = position;
+			clone.transform.rotation = rotation;
 			return clone;
 		}
 
