@@ -176,17 +176,8 @@ public static class Scene
 	{
 		GameObject spinner = GameObject.Prefab("StartSpinner");
 		SpinnerManager manager = spinner.AddComponent<SpinnerManager>();
-		spinner.AddComponent<DrawFrame>().frame = Tex("spinner_frame");
-		manager.BLANK_PER = 20;
-		manager.BACKSCALE = 6;
+		Menu(manager, GAMESTATE.MENU, "spinner");
 		manager.CantBackFlag = true;
-		manager.Wall = RECTPOS.CENTERCENTER;
-		manager.ButtonLisCount = 5;
-		manager.NameBox = Tex("spinner_name_box");
-		manager.BackGraund = Tex("spinner_back");
-		manager.TextColor = Color.white;
-		manager.ViewOnState = L(GAMESTATE.MENU);
-		manager.FuncOffState = Busy;
 		manager.DeathState = L(GAMESTATE.TITLE, GAMESTATE.ENDROLL);
 		GameObject save = Item<SaveButton>("セーブ");
 		save.GetComponent<SaveButton>().Message = "セーブしますか？";
@@ -207,18 +198,8 @@ public static class Scene
 		GameObject item = Item<T>(name);
 		item.GetComponent<T>().state = state;
 		SpinnerManager menu = item.AddComponent<SpinnerManager>();
-		item.AddComponent<DrawFrame>().frame = Tex("spinner_frame");
-		menu.BLANK_PER = 20;
-		menu.BACKSCALE = 6;
-		menu.Wall = RECTPOS.CENTERCENTER;
-		menu.ButtonLisCount = 5;
-		menu.NameBox = Tex("spinner_name_box");
-		menu.BackGraund = Tex("spinner_back");
-		menu.bottom = Tex("back_button");
-		menu.top = Tex("back_button_pushed");
-		menu.TextColor = Color.white;
-		menu.ViewOnState = items.Length > 0 ? L(state) : new List<GAMESTATE>();
-		menu.FuncOffState = Busy;
+		Menu(menu, state, "spinner");
+		if (items.Length == 0) menu.ViewOnState.Clear();
 		menu.Child = L(items);
 		return item;
 	}
@@ -238,15 +219,8 @@ public static class Scene
 	{
 		GameObject spinner = GameObject.Prefab("BattleSpinner");
 		SpinnerManager manager = spinner.AddComponent<SpinnerManager>();
-		spinner.AddComponent<DrawFrame>().frame = Tex("spinner_frame");
-		manager.BLANK_PER = 20;
-		manager.BACKSCALE = 6;
+		Menu(manager, GAMESTATE.BATTLE, "spinner");
 		manager.CantBackFlag = true;
-		manager.Wall = RECTPOS.CENTERCENTER;
-		manager.ButtonLisCount = 5;
-		manager.BackGraund = Tex("spinner_back");
-		manager.ViewOnState = L(GAMESTATE.BATTLE);
-		manager.FuncOffState = Busy;
 		GameObject more = SubMenu<ButtonChangeState>("ほかの薬", GAMESTATE.BATTLE_SPINNER,
 			Command("テトラサイクリン", UNITACTION.PLAYER_ATTACK, MEDICINE.tetracycline, true),
 			Command("ホスホマイシン", UNITACTION.PLAYER_ATTACK, MEDICINE.phosphomycin, true),
@@ -280,6 +254,7 @@ public static class Scene
 		battle.BattleResultNameTex = Tex("result_name_box");
 		battle.BattleResultColor = Color.white;
 		battle.EnemyOfficialName = "悪玉菌";
+		battle.FriendOfficialName = "善玉菌";
 
 		GuideDetailManager detail = gm.AddComponent<GuideDetailManager>();
 		detail.BackGroundTexture = Tex("guide_back");
@@ -306,14 +281,13 @@ public static class Scene
 		Confirm<GuideConfirm>(gm);
 
 		GuideSpinnerManager book = gm.AddComponent<GuideSpinnerManager>();
-		Menu(book, GAMESTATE.GUIDE);
+		Menu(book, GAMESTATE.GUIDE, "menu");
 		book.DefaultTxt = Txt("guide_default");
 		book.ConfirmTxt = Txt("guide_default");
 		book.ExplaneColor = Color.white;
 		book.expOfsetPer = new Vector2(10, 10);
 		foreach (GameObject enemy in characters.EnemyPrefabList)
 			if (enemy != null) book.Child.Add(GuideItem(enemy));
-		battle.FriendOfficialName = "善玉菌";
 	}
 
 	static CharacterBase Unit(string name, bool enemy)
@@ -366,20 +340,21 @@ public static class Scene
 		return c.gameObject;
 	}
 
-	/// <summary>The full-screen spinner settings that Status and Guide share.</summary>
-	static void Menu(SpinnerManager menu, GAMESTATE state)
+	/// <summary>The settings every spinner shares, shown in the given state; its art is named from `art`.</summary>
+	static void Menu(SpinnerManager menu, GAMESTATE state, string art)
 	{
 		menu.BLANK_PER = 20;
 		menu.BACKSCALE = 6;
 		menu.Wall = RECTPOS.CENTERCENTER;
 		menu.ButtonLisCount = 5;
-		menu.BackGraund = Tex("menu_title");
+		menu.BackGraund = Tex(art + "_back");
+		menu.NameBox = Tex(art + "_name_box");
 		menu.bottom = Tex("back_button");
 		menu.top = Tex("back_button_pushed");
 		menu.TextColor = Color.white;
 		menu.ViewOnState = L(state);
 		menu.FuncOffState = Busy;
-		menu.gameObject.AddComponent<DrawFrame>().frame = Tex("menu_frame");
+		menu.gameObject.AddComponent<DrawFrame>().frame = Tex(art + "_frame");
 	}
 
 	static GameObject StatusItem()
@@ -387,7 +362,7 @@ public static class Scene
 		GameObject item = Item<ButtonChangeState>("ステータス");
 		item.GetComponent<ButtonChangeState>().state = GAMESTATE.STATUS;
 		StatusSpinnerManager status = item.AddComponent<StatusSpinnerManager>();
-		Menu(status, GAMESTATE.STATUS);
+		Menu(status, GAMESTATE.STATUS, "menu");
 		status.ExplaneTex = Tex("explain_box");
 		status.ExplaneColor = Color.white;
 		status.expOfsetPer = new Vector2(10, 10);
