@@ -87,8 +87,10 @@ public static class Scene
 		InBattleAwaker help = new GameObject("InBattleAwaker").AddComponent<InBattleAwaker>();
 		help.SetValues(Txt("battle_help"), TEXTMODE.MID, L(Tex("picture_help")), Tex("name_box"), Tex("text_box"), Color.white, Color.white);
 
-		BuildTitle();
+		// The map first: FieldManager's Start stands the player on the new game's point before the title
+		// loads the save, and Continue then takes the player to the saved point.
 		BuildMap();
+		BuildTitle();
 	}
 
 	static AudioSource Music(string name)

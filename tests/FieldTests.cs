@@ -83,11 +83,12 @@ public class FieldTests : SceneTest
 		Play("b", "a");
 		Data.ExperiencePoint = 120;
 		Data.BacteriaB[1] = 2;
-		Play("down", "down", "down", "b", "n", "a", "escape", "n");
-		Data.ExperiencePoint = 0;
-		Data.BacteriaB[1] = 0;
+		Play("down", "down", "down", "b", "n", "a");
+		Host.NewScene(SaveFolder);
 		Assert.Equal(GAMESTATE.TITLE, Game.GameState);
-		Play("s");
+		Assert.DoesNotContain("腸に着いた。", Host.Screen());
+		Assert.Contains("腸に着いた。", Play("s"));
+		Assert.Contains("\"すすむ\"", Play("a"));
 		Assert.Equal(GAMESTATE.MENU, Game.GameState);
 		Assert.Equal(120, Data.ExperiencePoint);
 		Assert.Equal(2, Data.BacteriaB[1]);
