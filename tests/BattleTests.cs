@@ -90,6 +90,20 @@ public class BattleTests : SceneTest
 	}
 
 	[Fact]
+	public void AUnitFallenBeforeTheTurnsAttackerSkipsNoOneElse()
+	{
+		ToMenu();
+		GameObject shigella = Manager.GetComponent<CharacerManager>().EnemyPrefabList[(int)ENEMY_TYPE.Shigella];
+		shigella.GetComponent<CharacterBase>().HP = 5;
+		Battle.EnemyList.Insert(0, shigella);
+		Play("up", "b", "tap 187 213");
+		Play("b", "wait 150");
+		string log = Log;
+		Assert.True(log.IndexOf("ビフィズス菌</color>の攻撃！") < log.IndexOf("赤痢菌</color>は倒れた"), log);
+		Assert.True(log.Contains("コレラ菌</color>の攻撃！"), log);
+	}
+
+	[Fact]
 	public void BattleHelpsShowTheBriefingTheHelpAndTheLog()
 	{
 		ToEventBattle();

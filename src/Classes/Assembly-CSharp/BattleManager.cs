@@ -248,7 +248,12 @@ public class BattleManager : MonoBehaviour
         {
             if (!SpeedSortList[i].GetComponent<CharacterBase>().CanAttack())
             {
+                if (i < turnIndex)
+                {
+                    turnIndex--;
+                }
                 SpeedSortList.RemoveAt(i);
+                i--;
             }
         }
         RemoveDeth(EnemyList);
@@ -260,6 +265,7 @@ public class BattleManager : MonoBehaviour
             {
                 Destroy(DeadManList[i]);
                 DeadManList.RemoveAt(i);
+                i--;
             }
         }
 
@@ -307,6 +313,7 @@ public class BattleManager : MonoBehaviour
                                                                   unilis[i].GetComponent<CharacterBase>().isEnemy);
                 DeadManList.Add(unilis[i]);
                 unilis.RemoveAt(i);
+                i--;
             }
         }
     }
