@@ -24,6 +24,15 @@ public class FieldTests : SceneTest
 	}
 
 	[Fact]
+	public void ASpinnerOfTwoButtonsDrawsItsFrame()
+	{
+		GameObject.Find("Title").GetComponent<MenuManager>().StartSpinnerManager.GetComponent<SpinnerManager>().ButtonLisCount = 2;
+		string screen = ToMenu();
+		Assert.Contains("spinner_frame", screen);
+		Assert.Contains("spinner_back", screen);
+	}
+
+	[Fact]
 	public void GoWalksTheRouteAndTheStoryOfThePointReachedShows()
 	{
 		ToMenu();

@@ -88,7 +88,7 @@ public class SpinnerManager : BaseButton
 		}
 
 		if (ViewList.Count > 0 && gameObject.GetComponent<DrawFrame> () != null) {
-			gameObject.GetComponent<DrawFrame> ().StartDrawFrame (BaseDrawRect, ViewList [2].GetComponent<SpinnerChild> ().ButtonDepth);
+			gameObject.GetComponent<DrawFrame> ().StartDrawFrame (BaseDrawRect, ViewList [ViewList.Count / 2].GetComponent<SpinnerChild> ().ButtonDepth);
 		}
 		GUI.DrawTexture (BaseDrawRect, BackGraund);
 		if (!CantBackFlag) {
