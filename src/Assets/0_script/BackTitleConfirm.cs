@@ -9,7 +9,7 @@ public class BackTitleConfirm : ConfirmPopUp
     }
 
     /***常時処理****/
-    void FixedUpdate()
+    void Update()
     {
         if (onFlag && gameManager.GetComponent<GameManager>().EventState == EVENTSTATE.CONFIRM)
         {

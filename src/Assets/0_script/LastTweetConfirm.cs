@@ -19,7 +19,7 @@ public class LastTweetConfirm : ConfirmPopUp
     }
 
     /***常時処理****/
-    void FixedUpdate()
+    void Update()
     {
         if (onFlag && gameManager.GetComponent<GameManager>().EventState == EVENTSTATE.CONFIRM)
         {

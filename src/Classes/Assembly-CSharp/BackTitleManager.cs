@@ -22,7 +22,7 @@ public class BackTitleManager : MonoBehaviour
         Initialize();
     }
 
-    void FixedUpdate()
+    void Update()
     {
         BackKey();
         if (gameManager.GetComponent<GameManager>().GameState == GAMESTATE.GAMEOVER &&

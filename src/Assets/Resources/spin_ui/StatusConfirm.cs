@@ -11,7 +11,7 @@ public class StatusConfirm : ConfirmPopUp
 		initialize();
 	}
 
-	void FixedUpdate ()
+	void Update ()
 	{
 		if (onFlag && gameManager.GetComponent<GameManager> ().EventState == EVENTSTATE.CONFIRM) {
 			TouchAction ();			

@@ -33,7 +33,7 @@ public class ConfirmPopUp : MonoBehaviour
         initialize();
     }
     
-    void FixedUpdate()
+    void Update()
     {
         if (onFlag && gameManager.GetComponent<GameManager>().EventState == EVENTSTATE.CONFIRM)
         {

@@ -19,7 +19,7 @@ public class SaveConfirm : ConfirmPopUp
         initialize();
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (onFlag && gameManager.GetComponent<GameManager>().EventState == EVENTSTATE.CONFIRM)
         {
