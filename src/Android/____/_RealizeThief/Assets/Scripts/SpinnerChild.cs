@@ -225,7 +225,7 @@ public class SpinnerChild : BaseButton
 
     public Rect InitialButtonRect(Rect rectan, Rect baserectan)
     {
-        rectan.width = baserectan.xMax - (baserectan.width / BLANK_PER) * 2;
+        rectan.width = baserectan.width - (baserectan.width / BLANK_PER) * 2;
         rectan.height = rectan.width / SCALE_HEIGHT;
 
         rectan.x = baserectan.x + baserectan.width / BLANK_PER;
