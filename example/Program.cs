@@ -20,7 +20,7 @@ public static class Host
 		Engine.Reset();
 		UnityEngine.Random.InitState(seed);
 		Directory.CreateDirectory(dataPath);
-		Application.persistentDataPath = dataPath.TrimEnd('/') + "/";
+		Application.persistentDataPath = dataPath.TrimEnd('/');
 		Scene.Build();
 		Run(Frames);
 	}
@@ -38,7 +38,8 @@ public static class Host
 		switch (words[0])
 		{
 			case "wait":
-				Run(int.Parse(words[1]));
+				if (words.Length < 2 || !int.TryParse(words[1], out int frames)) return false;
+				Run(frames);
 				return true;
 			case "up":
 			case "down":
@@ -52,7 +53,8 @@ public static class Host
 				}
 				break;
 			case "tap":
-				Vector2 point = new Vector2(float.Parse(words[1]), UnityEngine.Screen.height - float.Parse(words[2]));
+				if (words.Length < 3 || !float.TryParse(words[1], out float x) || !float.TryParse(words[2], out float y)) return false;
+				Vector2 point = new Vector2(x, UnityEngine.Screen.height - y);
 				Input.SetTouch(point, TouchPhase.Began);
 				Engine.Step();
 				Input.SetTouch(point, TouchPhase.Ended);

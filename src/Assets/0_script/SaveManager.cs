@@ -21,26 +21,26 @@ public class SaveManager : MonoBehaviour
     public bool InitialSave()
     {
         //ファイルの存在チェック
-        if (File.Exists(Application.persistentDataPath + "InitialSavedata"))
+        if (File.Exists(Path.Combine(Application.persistentDataPath, "InitialSavedata")))
         {
-            Debug.Log(Application.persistentDataPath + "InitialSavedata" + " exists.");
+            Debug.Log(Path.Combine(Application.persistentDataPath, "InitialSavedata") + " exists.");
             return false;
         }
         else
         {
-            return ToSaveMainData(Application.persistentDataPath + "InitialSavedata");
+            return ToSaveMainData(Path.Combine(Application.persistentDataPath, "InitialSavedata"));
         }
     }
     /***メインセーブ処理***/
     //データ保管部保存命令
     public bool MainDataSave()
     {
-        return ToSaveMainData(Application.persistentDataPath + "MainSavedata");
+        return ToSaveMainData(Path.Combine(Application.persistentDataPath, "MainSavedata"));
     }
     //クリア保存使用メソッド
     public bool ClearDataSave()
     {
-        return SaveClearData(Application.persistentDataPath + "MainSavedata");
+        return SaveClearData(Path.Combine(Application.persistentDataPath, "MainSavedata"));
     }
     //中身の制御
     private bool ToSaveMainData(string filename)
@@ -160,13 +160,13 @@ public class SaveManager : MonoBehaviour
     public bool LoadMainReStart()
     {
         Debug.Log(" not exists.");
-        return LoadData(Application.persistentDataPath + "MainSavedata");
+        return LoadData(Path.Combine(Application.persistentDataPath, "MainSavedata"));
     }
     /***初期に戻す***/
     public bool LoadMainIni()
     {
         Debug.Log(45546465);
-        return LoadData(Application.persistentDataPath + "InitialSavedata");
+        return LoadData(Path.Combine(Application.persistentDataPath, "InitialSavedata"));
     }
 
     //ロードメソッド
@@ -179,7 +179,14 @@ public class SaveManager : MonoBehaviour
         }
 
         /***Load対象を解析して、ファイル状態に持ってくる***/
-        InLoadFile(filename);
+        try
+        {
+            InLoadFile(filename);
+        }
+        catch (IOException)
+        {
+            return false;
+        }
 
         /***ロードしたデータをゲームに反映***/
         /***渡されたdmを使用して、ゲームの状態を反映っ***/
@@ -191,7 +198,7 @@ public class SaveManager : MonoBehaviour
     //中身を解析して持ってくる
     private void InLoadFile(string filename)
     {
-        FileStream fs = new FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+        using FileStream fs = new FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
         BinaryReader br = new BinaryReader(fs);
         //最初にシークを行うこと。バインドのインスタンスがうまく取れない場合がある。
         fs.Seek(0, SeekOrigin.Begin);
