@@ -20,6 +20,9 @@ public class DestinationPoint : MonoBehaviour
 		}
 		void OnTriggerStay (Collider other)
 		{
+				if (other.GetComponent<PlayerController> () == null) {
+						return;
+				}
 				player = other.gameObject;
 				SetDestination ();
 		}

@@ -49,7 +49,7 @@ public class Endroll : MonoBehaviour {
             //ツイート　チェック
             string[] tweetCheck = TweetConfirmText.text.Split('\n');
             string t = tweetCheck[0];
-            for(int i=0;i<4;i++){
+            for(int i=1;i<4;i++){
                 t += "\n"+tweetCheck[i];
             }
             gameObject.GetComponent<LastTweetConfirm>().PopUp(t);

@@ -121,9 +121,9 @@ public class GuideChild : SpinnerChild {
             GUI.DrawTexture (EnemyTextureRect, EnemyPrefab.GetComponent<EnemyData> ().EnemyTextureDataA);
 
             if (pushUseFlag)
-                GUI.DrawTexture (useDrawRect, UseDrawTexture);
-            else
                 GUI.DrawTexture (useDrawRect, UseDrawPushedTexture);
+            else
+                GUI.DrawTexture (useDrawRect, UseDrawTexture);
 
             GUI.Label (useDrawRect, "詳細", detailButtonStyle);
             GUI.Label (nameDrawRect, enemyname, enemyNameCustomStyle);

@@ -322,6 +322,7 @@ public class GuideDetailManager : MonoBehaviour
 		ReferredEnemyPrefab = EnemyPrefab;
 		SetEnemyDataItem (ReferredEnemyPrefab);
 		EnemyTexture = ReferredEnemyPrefab.GetComponent<EnemyData>().EnemyTextureDataB;
+		ChangeEnemyTextureFlag = true;
 				gameManager.GetComponent<GameManager> ().EventState = EVENTSTATE.GUIDEDETAIL;
 				if (gameManager.GetComponent<GameManager> ().GameState == GAMESTATE.BATTLE ||
 		    gameManager.GetComponent<GameManager> ().GameState == GAMESTATE.BATTLE_SPINNER

@@ -37,7 +37,8 @@ public class EventBattleAwaker :  ButtleAwaker
 	
 	void OnTriggerEnter(Collider other)
 	{
-		if(gameManager.GetComponent<GameManager>().StoryState < AfterStoryState)
+		if(gameManager.GetComponent<GameManager>().StoryState < AfterStoryState &&
+			gameManager.GetComponent<GameManager>().GameState == GAMESTATE.MENU)
 		{
 			Awaker();
 			gameManager.GetComponent<GameManager>().StoryState = AfterStoryState;
