@@ -99,8 +99,8 @@ public class BattleTests : SceneTest
 		Play("up", "b", "tap 187 213");
 		Play("b", "wait 150");
 		string log = Log;
-		Assert.True(log.IndexOf("ビフィズス菌</color>の攻撃！") < log.IndexOf("赤痢菌</color>は倒れた"), log);
-		Assert.True(log.Contains("コレラ菌</color>の攻撃！"), log);
+		Assert.True(log.IndexOf("ビフィズス菌</color>の攻撃！") < log.IndexOf("赤痢菌</color>は倒れた"));
+		Assert.Contains("コレラ菌</color>の攻撃！", log);
 	}
 
 	[Fact]
