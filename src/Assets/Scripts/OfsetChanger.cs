@@ -35,7 +35,7 @@ public class OfsetChanger : MonoBehaviour {
         }
     }
 
-    //値の変化părameterChenge
+    //値の変化parameterChenge
     private float AjustRange(float arg, float argspeed)
     {
         arg += argspeed;
