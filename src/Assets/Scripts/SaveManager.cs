@@ -135,7 +135,7 @@ public class SaveManager : MonoBehaviour
         }
         bw.Write(1);
         bw.Write(54);
-        bw.Write(16);
+        bw.Write((int)STORYSTATE.ToKihara4);
 
         bw.Write(GetComponent<DataManager>().Encounted.Count);
         for (int i = 0; i < GetComponent<DataManager>().Encounted.Count; i++)
@@ -190,9 +190,7 @@ public class SaveManager : MonoBehaviour
 
         /***ロードしたデータをゲームに反映***/
         /***渡されたdmを使用して、ゲームの状態を反映っ***/
-        bool flag = GetComponent<DataManager>().LoadMainData(DM);
-
-        return flag;
+        return GetComponent<DataManager>().LoadMainData(DM);
     }
 
     //中身を解析して持ってくる
@@ -209,8 +207,7 @@ public class SaveManager : MonoBehaviour
         DM.Rotation = br.ReadInt32();
 
        
-        int num = 0;
-        num = br.ReadInt32();
+        int num = br.ReadInt32();
         DM.BacteriaA.Clear();
         for (int i = 0; i < num; i++)
         {
