@@ -191,11 +191,11 @@ public class CharacterBase : BaseButton
 
         Rect _tempRect = new Rect(
             hpgageDrawRect.x, hpgageDrawRect.y,
-            (hpgageDrawRect.width) * ((float)tempHP / (float)HP), hpgageDrawRect.height);
+            (hpgageDrawRect.width) * ((float)tempHP / HP), hpgageDrawRect.height);
 
         Rect _gageRect = new Rect(
             hpgageDrawRect.x, hpgageDrawRect.y,
-            (hpgageDrawRect.width) * ((float)gageHP / (float)HP), hpgageDrawRect.height);
+            (hpgageDrawRect.width) * ((float)gageHP / HP), hpgageDrawRect.height);
 
         GUI.DrawTexture(actualRect, bottom);
 

@@ -38,7 +38,6 @@ public class LastTweetConfirm : ConfirmPopUp
     protected override void YesButtonActions()
     {
         string tweetstring = string.Empty;
-        long score = gameManager.GetComponent<DataManager>().GetScore();
 
         tweetstring += TweetJapanese[0] + TweetJapanese[1];
         tweetstring += (int)(gameManager.GetComponent<DataManager>().GetPercent() * 100 +0.5f);

@@ -62,9 +62,7 @@ public class GuideConfirm : ConfirmPopUp
 
 		public void PopUp (int per, int CoverNum, int ListNum)
 		{
-				string temporaryBoxText;
-				temporaryBoxText = "この情報を開示すると\n経験値が" + per + "％減ります。\nよろしいですか？";
-				PopUp (temporaryBoxText);
+				PopUp ("この情報を開示すると\n経験値が" + per + "％減ります。\nよろしいですか？");
 				SwitchNum = CoverNum;
 				ReferredEnemyListIndex = ListNum;
 				onFlag = true;

@@ -356,9 +356,7 @@ public class GuideDetailManager : MonoBehaviour
 		
 		public void SetEnemyDataItem (GameObject EnemyPrefab)
 		{
-				TextAsset temporaryText;
-				temporaryText = EnemyPrefab.GetComponent<EnemyData> ().EnemyDataDetail;
-				TextSetArray = temporaryText.text.Split ("\n" [0]);
+				TextSetArray = EnemyPrefab.GetComponent<EnemyData> ().EnemyDataDetail.text.Split ("\n" [0]);
 				index = 0;
 				EnemyNameStrA = TextSetArray [index];
 				index++;

@@ -110,7 +110,7 @@ public class TutorialManager : BaseButton {
 		
 		public override void DrawTex (bool onoff)
 		{
-				GUI.DrawTexture (tutorialDrawRect, (Texture)Tutorials [tutorialIndex]);
+				GUI.DrawTexture (tutorialDrawRect, Tutorials [tutorialIndex]);
 				GUI.DrawTexture (numberWriteRect, NumberBackTex);
 
 				string str = (tutorialIndex + 1) + "/" + Tutorials.Count;

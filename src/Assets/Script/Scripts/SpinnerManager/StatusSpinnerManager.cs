@@ -176,9 +176,7 @@ public class StatusSpinnerManager : SpinnerManager {
 
 	public void ConfirmButtonAction(int exp,StatusType mtype,MyCharaTag mtag)
 	{
-		string confirmString = ConfirmTxt.text;
-		confirmString = exp + confirmString;
-		gameObject.GetComponent<StatusConfirm> ().PopUp (confirmString, exp, mtype, mtag);
+		gameObject.GetComponent<StatusConfirm> ().PopUp (exp + ConfirmTxt.text, exp, mtype, mtag);
 	}
 
 	public void ResetButtonAction()
