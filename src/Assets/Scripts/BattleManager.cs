@@ -145,7 +145,7 @@ public class BattleManager : MonoBehaviour
         CheckBT(); 
         EndFase();
 
-        if (!actionStart && isCantAttack(EnemyList) && isCantAttack(GBacteriaList))
+        if (!actionStart && isAnyLeft(EnemyList) && isAnyLeft(GBacteriaList))
         {
             switch (battleState)
             {
@@ -275,7 +275,7 @@ public class BattleManager : MonoBehaviour
             {
                 SpeedSortList[i].GetComponent<CharacterBase>().TurnEnd();
             }
-            if (!isCantAttack(EnemyList) || !isCantAttack(GBacteriaList))
+            if (!isAnyLeft(EnemyList) || !isAnyLeft(GBacteriaList))
             {
                 battleState = UNITACTION.DEATH;
             }
@@ -285,7 +285,7 @@ public class BattleManager : MonoBehaviour
         {
             if (battleState != UNITACTION.LAST)
             {
-                if (!isCantAttack(EnemyList) || !isCantAttack(GBacteriaList))
+                if (!isAnyLeft(EnemyList) || !isAnyLeft(GBacteriaList))
                 {
                     battleState = UNITACTION.DEATH;
                 }
@@ -391,7 +391,7 @@ public class BattleManager : MonoBehaviour
         return res;
     }
 
-    bool isCantAttack(List<GameObject> somelist)
+    bool isAnyLeft(List<GameObject> somelist)
     {
         if (somelist.Count != 0)
         {
@@ -422,12 +422,12 @@ public class BattleManager : MonoBehaviour
     }
     public bool isYouWin()
     {
-        return !(isCantAttack(EnemyList) || isCantAttack(DeadManList));
+        return !(isAnyLeft(EnemyList) || isAnyLeft(DeadManList));
     }
 
     public bool isYouLoose()
     {
-        return !(isCantAttack(GBacteriaList) || isCantAttack(DeadManList));
+        return !(isAnyLeft(GBacteriaList) || isAnyLeft(DeadManList));
     }
 
     public bool AllUnitStateNone()
