@@ -540,14 +540,14 @@ public class CharacterBase : BaseButton
                 break;
         }
 
-        HP = HPList[_list[0]];
-        DEFFENCE = DEFFENCEList[_list[0]];
-        SP_DEFFENCE = SP_DEFFENCEList[_list[0]];
+        HP = HPList[_list[(int)StatusType.DEFFENCE]];
+        DEFFENCE = DEFFENCEList[_list[(int)StatusType.DEFFENCE]];
+        SP_DEFFENCE = SP_DEFFENCEList[_list[(int)StatusType.DEFFENCE]];
 
-        POWER = POWERList[_list[1]];
-        SP_POWER = SP_POWERList[_list[1]];
+        POWER = POWERList[_list[(int)StatusType.POWER]];
+        SP_POWER = SP_POWERList[_list[(int)StatusType.POWER]];
 
-        SPEED = SPEEDList[_list[2]];
+        SPEED = SPEEDList[_list[(int)StatusType.SPEED]];
 
     }
 
