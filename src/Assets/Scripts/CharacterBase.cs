@@ -526,16 +526,16 @@ public class CharacterBase : BaseButton
 
         switch (index)
         {
-            case 0:
+            case (int)MyCharaTag.A:
                 CopyList(_list, gameManager.GetComponent<DataManager>().BacteriaA);
                 break;
-            case 1:
+            case (int)MyCharaTag.B:
                 CopyList(_list, gameManager.GetComponent<DataManager>().BacteriaB);
                 break;
-            case 2:
+            case (int)MyCharaTag.C:
                 CopyList(_list, gameManager.GetComponent<DataManager>().BacteriaC);
                 break;
-            case 3:
+            case (int)MyCharaTag.D:
                 CopyList(_list, gameManager.GetComponent<DataManager>().BacteriaD);
                 break;
         }
