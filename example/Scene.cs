@@ -1,4 +1,4 @@
-// The scene a Unity scene file would hold, built in code (see ../shared/SCENE.md): the named
+// The scene a Unity scene file would hold, built in code: the named
 // objects the scripts look up, the prefabs, and the values the code needs. Art is blank, named textures.
 using System.Collections.Generic;
 using UnityEngine;
